@@ -55,7 +55,7 @@ public class Controller : MonoBehaviour
 
         // Returns false when turn reaches playerCount - 1, so the last player never gets a turn
         // index of playerCount.
-        return !(turn == (playerCount - 1));
+        return turn != playerCount - 1;
     }
 
     /// <summary>
@@ -131,7 +131,7 @@ public class Controller : MonoBehaviour
 
             // Only the newest recording plays at full volume; older ones share 0.3 split by turn,
             // e.g. three turns gives 0.1 each.
-            audioSource.volume = i == turn - 1 ? 1 : 0.3f / (turn);
+            audioSource.volume = i == turn - 1 ? 1 : 0.3f / turn;
             audioSource.Play();
             // End is scheduled on the DSP clock, so each source stops after its recorded duration
             // from now.
